@@ -124,9 +124,8 @@ public class EndlessModeGame : MonoBehaviour {
         {
             killStreakCD -= Time.deltaTime;
         }
-        // Exact float equality. The countdown rarely lands on exactly 0, so this decay seldom
-        // runs.
-        if (KillStreak > 0 && killStreakCD == 0)
+        // Once the countdown has run out, the streak drains.
+        if (KillStreak > 0 && killStreakCD <= 0)
         {
             KillStreak -= 1;
         }

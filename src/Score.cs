@@ -15,9 +15,9 @@ public class Score : MonoBehaviour {
             score = GameObject.Find("Canvas").GetComponent<EndlessModeGame>().Score;
             if (scoreText < score)
             {
-                // Adds 10 times the rounded hundreds still missing. If the gap is under 50 the
-                // step is 0, so the label can stop short of the score.
-                scoreText += 10 * Mathf.Round((score - scoreText) / 100);
+                // Adds 10 times the rounded hundreds still missing, and at least 10, so the label
+                // reaches the score.
+                scoreText += 10 * Mathf.Max(1, Mathf.Round((score - scoreText) / 100));
             }
             if (scoreText > score)
             {

@@ -14,8 +14,8 @@ public class Turret : MonoBehaviour
 
     void TurnTurret()
     {
-        // Uses screen pixel coordinates while transform.position is in world space.
-        target = Input.mousePosition; //Position of the mouse; can be touch also
+        // The main camera converts the screen point to the world, where transform.position is.
+        target = Camera.main.ScreenToWorldPoint(Input.mousePosition); //Position of the mouse; can be touch also
         Vector3 d = target - transform.position;
         // Atan2(-x, y) measures the angle from the up axis, so a point straight above gives 0
         // degrees and one to the right gives -90.
