@@ -17,7 +17,7 @@ public static class Game
     public static bool Quit;
     static LocalizationData localization;
 
-    /// <summary>Starts the game afresh on the main menu, with the localization asset read anew.</summary>
+    /// <summary>Starts the game afresh on the main menu, with the localization asset read anew, and runs its first frame.</summary>
     public static void Start()
     {
         if (localization == null)
@@ -42,6 +42,7 @@ public static class Game
         Resources.Register("LocalizationData", localization);
         Quit = false;
         SceneManager.LoadScene("MainMenu");
+        Engine.RunFrame();
     }
 
     /// <summary>Runs one typed command: `tap X Y` (screen pixels; pressed on one frame, released on the next), `key NAME`

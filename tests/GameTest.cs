@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -11,8 +11,10 @@ public abstract class GameTest
 {
     protected const string LanguageKey = "UNI_LOCALIZATION_CURRENT_LANGUAGE_SAVE_KEY";
 
+    /// <summary>On a machine with no language set.</summary>
     protected GameTest()
     {
+        CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         Random.InitState(7);

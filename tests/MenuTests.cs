@@ -12,7 +12,6 @@ public class MenuTests : GameTest
     public void MenuButtonsLoadTheirScenesShareAndQuit()
     {
         Assert.Equal("MainMenu", Scene);
-        Run("wait 0.1");
         Assert.Equal("NoAdsButton", Sprite("NoAdsButton"));
         foreach (var (button, scene) in new[] { ("Tutorial", "FAQMenu"), ("LanguageButton", "LanguageMenu"), ("Play", "EndlessMode") })
         {
@@ -52,7 +51,6 @@ public class MenuTests : GameTest
         Assert.Equal("100", Text("BestScore"));
         Assert.Equal("1", Text("BestWaveCount"));
         Game.Start();
-        Run("wait 0.1");
         Assert.Equal("100", Text("BestScore"));
     }
 
@@ -76,25 +74,17 @@ public class MenuTests : GameTest
     [Fact]
     public void LanguageRulesFallBackToEnglish()
     {
-        var culture = CultureInfo.CurrentUICulture;
-        try
-        {
-            CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
-            Game.Start();
-            Assert.Equal("Spielen", Text("PLAYText"));
-            Assert.Equal("Latin", Find<Text>("PLAYText").font.name);
-            Assert.Equal("TitleEnglish", Find<Image>("Title").sprite.name);
-            PlayerPrefs.SetString(LanguageKey, "Korean");
-            Game.Start();
-            Assert.Equal("플레이", Text("PLAYText"));
-            PlayerPrefs.SetString(LanguageKey, "Klingon");
-            Game.Start();
-            Assert.Equal("Play", Text("PLAYText"));
-        }
-        finally
-        {
-            CultureInfo.CurrentUICulture = culture;
-        }
+        CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+        Game.Start();
+        Assert.Equal("Spielen", Text("PLAYText"));
+        Assert.Equal("Latin", Find<Text>("PLAYText").font.name);
+        Assert.Equal("TitleEnglish", Find<Image>("Title").sprite.name);
+        PlayerPrefs.SetString(LanguageKey, "Korean");
+        Game.Start();
+        Assert.Equal("플레이", Text("PLAYText"));
+        PlayerPrefs.SetString(LanguageKey, "Klingon");
+        Game.Start();
+        Assert.Equal("Play", Text("PLAYText"));
         var errors = new StringWriter();
         var console = Console.Error;
         Console.SetError(errors);

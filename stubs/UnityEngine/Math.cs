@@ -89,7 +89,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Rad2Deg = 180 / MathF.PI;
-        public const float Deg2Rad = MathF.PI / 180;
+        internal const float Deg2Rad = MathF.PI / 180;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Round(float f) => MathF.Round(f);
         public static float Max(float a, float b) => Math.Max(a, b);
