@@ -56,10 +56,12 @@ namespace UnityEngine
             Engine.scene.Add(this);
         }
 
+        /// <summary>Only an object that was inactive can wake components when it becomes active.</summary>
         public void SetActive(bool value)
         {
+            bool activated = value && !activeSelf;
             activeSelf = value;
-            if (value)
+            if (activated)
             {
                 Engine.WakeAll();
             }
