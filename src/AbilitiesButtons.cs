@@ -37,7 +37,11 @@ public class AbilitiesButtons : MonoBehaviour
 
         if (Enabled)
         {
-            GetComponent<SpriteRenderer>().sprite = layer_normal;
+            // A held button keeps the pressed sprite until OnMouseUp.
+            if (GetComponent<SpriteRenderer>().sprite != layer_pressed)
+            {
+                GetComponent<SpriteRenderer>().sprite = layer_normal;
+            }
         }
         else
         {

@@ -44,6 +44,7 @@ public class AutoTurret : MonoBehaviour
             // The turret despawns after 10 hits, and the icon is cleared here because this Update
             // does not run again.
             GameObject.Find("AttackIcon").GetComponent<AttackIcon>().targetBomb = null;
+            targetBomb = null;
         }
 
         GameObject.Find("AutoTurretCount").GetComponent<AutoTurretCount>().autoTurretCount = fireCount;

@@ -39,12 +39,14 @@ public class Bomb : MonoBehaviour
                 // Reaching y = -2 counts as hitting the base, so the bomb explodes unsaved and
                 // does damage.
                 Explode(false);
+                return;
             }
             if(BombLive == false)
             {
                 // BombLive is cleared by chain blasts and shields. The bomb then explodes as saved
                 // but never triggers its own special effect.
                 StandartExplode(true);
+                return;
             }
             if(BombNotHit == false)
             {
@@ -182,11 +184,11 @@ public class Bomb : MonoBehaviour
         DamageOrScore(save);
         GameObject.Find("Canvas").GetComponent<EndlessModeGame>().WaveBombCount -= 1;
         Instantiate(explosion, this.transform.position + new Vector3(0, 0, 0.2f), this.transform.rotation);
-        // This is integer division, so shardCount 0 throws and 7 gives a step of 51. The loop runs
-        // while i <= shardCount, so it spawns shardCount + 1 shards starting at 180 degrees.
+        // This is integer division, so shardCount 0 throws and 7 gives a step of 51. The loop
+        // spawns shardCount shards starting at 180 degrees.
         float angleStep = 360 / shardCount;
         float angle = 180f;
-        for (int i = 0; i <= shardCount; i++)
+        for (int i = 0; i < shardCount; i++)
         {
             if(onDieObjects != null)
             {

@@ -165,9 +165,9 @@ public class EndlessModeGame : MonoBehaviour {
     void nextWave()
     {
         this.WaveCount += 1;
-        // Wave n needs 2n bombs, and SpeedCount rises by one every 15 waves. If 2n exceeds the 500
-        // grid slots, nothing spawns and WaveBombCount stays positive.
-        WaveBombCount = this.WaveCount * 2;
+        // Wave n needs 2n bombs, at most the 500 grid slots, and SpeedCount rises by one every 15
+        // waves.
+        WaveBombCount = Mathf.Min(this.WaveCount * 2, startPosList.Count);
         SpeedCount = (int)(this.WaveCount / 15);
         if (startPosList.Count > 0 && startPosList.Count >= WaveBombCount)
         {
@@ -177,8 +177,8 @@ public class EndlessModeGame : MonoBehaviour {
             {
                 float random = Random.value;
                 // Chance to skip a slot is 0.6 - 0.1·wave, with a floor of 0.2. For wave 1 that is
-                // 0.5, and from wave 4 on it is 0.2. If a pass ends early, fewer bombs exist than
-                // WaveBombCount counts.
+                // 0.5, and from wave 4 on it is 0.2. If a pass ends early, WaveBombCount drops to
+                // the bombs that spawned.
                 float type = 0.6f - this.WaveCount * 0.1f;
                 if (type < 0.2f)
                 {
@@ -212,6 +212,7 @@ public class EndlessModeGame : MonoBehaviour {
                 }
 
             }
+            WaveBombCount -= waveBombCount;
         }
     }
     void PlayerLose()

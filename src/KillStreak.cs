@@ -53,6 +53,7 @@ public class KillStreak : MonoBehaviour {
             else
             {
                 this.GetComponent<CanvasRenderer>().SetAlpha(0f);
+                baseKSText = 0;
             }
         }
 

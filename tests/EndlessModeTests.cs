@@ -99,6 +99,14 @@ public class EndlessModeTests : GameTest
         Assert.Equal(0, Endless.Score);
         Assert.Equal("900/1000", Text("BaseHP"));
         Assert.Equal(0.9f, Find<RectTransform>("BunkerBar").anchorMax.x, 3);
+
+        // Tapped in the frame that it reaches the base: it explodes once.
+        Drop("Bomb_Standart", 1, -1.97f);
+        TapAt(1, -2);
+        Assert.Equal(800, Endless.BaseHP);
+        Assert.Equal(1, Endless.KillStreak);
+        Assert.Equal(0, Endless.Score);
+        Assert.Equal(-2, Endless.WaveBombCount);
     }
 
     [Fact]
@@ -129,7 +137,7 @@ public class EndlessModeTests : GameTest
         Drop("Bomb_Frag", 0, 2);
         var below = Drop("Bomb_Standart", 0, 0.5f);
         TapAt(0, 2);
-        Assert.Equal(8, Resources.FindObjectsOfTypeAll(typeof(GameObject)).Count(go => go.name == "Shard(Clone)"));
+        Assert.Equal(7, Resources.FindObjectsOfTypeAll(typeof(GameObject)).Count(go => go.name == "Shard(Clone)"));
         Run("wait 0.2");
         Assert.True(below == null);
 

@@ -93,6 +93,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Round(float f) => MathF.Round(f);
         public static float Max(float a, float b) => Math.Max(a, b);
+        public static float Min(float a, float b) => Math.Min(a, b);
 
         public static float PingPong(float t, float length)
         {
