@@ -126,10 +126,10 @@ public class AbilitiesButtons : MonoBehaviour
         {
             GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= abilityCost3;
             GameObject.Find("AbilityCount3").GetComponent<Text>().text = abilityCost3.ToString();
-            EMPGameObject = Instantiate(Resources.Load("EMPObject") as GameObject, new Vector3(0, 0, 0), transform.rotation);
+            EMPGameObject = Instantiate(Resources.Load("EMPObject") as GameObject, Vector3.zero, transform.rotation);
             // Both the EMP object and its waves must be destroyed before the EMP can be used
             // again.
-            EMPWavesObject = Instantiate(Resources.Load("EMPWaves") as GameObject, new Vector3(0, 0, 0), transform.rotation);
+            EMPWavesObject = Instantiate(Resources.Load("EMPWaves") as GameObject, Vector3.zero, transform.rotation);
         }
     }
 }

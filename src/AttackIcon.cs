@@ -16,7 +16,7 @@ public class AttackIcon : MonoBehaviour
         }
         else
         {
-            GetComponent<SpriteRenderer>().color = new Color (0, 0, 0, 0);
+            GetComponent<SpriteRenderer>().color = Color.clear;
         }
     }
 }

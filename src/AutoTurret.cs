@@ -73,7 +73,7 @@ public class AutoTurret : MonoBehaviour
     {
         // Scans a radius of 4 around the world origin, not the turret, and returns the first Bomb
         // tagged "Respawn".
-        Collider2D[] colliders = Physics2D.OverlapCircleAll(new Vector2(0, 0), 4);
+        Collider2D[] colliders = Physics2D.OverlapCircleAll(Vector2.zero, 4);
 
         foreach (Collider2D c in colliders)
         {

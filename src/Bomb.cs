@@ -227,7 +227,7 @@ public class Bomb : MonoBehaviour
         Instantiate(explosionStandart, this.transform.position, this.transform.rotation);
         if (onDieObjects != null)
         {
-            Instantiate(onDieObjects, this.transform.position + new Vector3(0, 0, 0), this.transform.rotation);
+            Instantiate(onDieObjects, this.transform.position, this.transform.rotation);
         }
         if (onDieSound != null)
         {
