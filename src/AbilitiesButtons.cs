@@ -9,9 +9,9 @@ public class AbilitiesButtons : MonoBehaviour
     [HideInInspector]
     public bool Enabled;
     public float abilityCost;
-    private int abilityCost1 = 10;
-    private int abilityCost2 = 20;
-    private int abilityCost3 = 30;
+    private int energyShieldCost = 10;
+    private int autoTurretCost = 20;
+    private int empCost = 30;
     private int repairCost = 10;
     private GameObject energyShield;
     private GameObject EMPGameObject;
@@ -99,10 +99,10 @@ public class AbilitiesButtons : MonoBehaviour
 
     void EnergyShield()
     {
-        if (GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak >= abilityCost1 && energyShield == null)
+        if (GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak >= energyShieldCost && energyShield == null)
         {
-            GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= abilityCost1;
-            GameObject.Find("AbilityCount1").GetComponent<Text>().text = abilityCost1.ToString();
+            GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= energyShieldCost;
+            GameObject.Find("AbilityCount1").GetComponent<Text>().text = energyShieldCost.ToString();
             // The shield spawns at a fixed position with this button's rotation, and the
             // energyShield reference blocks a second shield while one exists.
             energyShield = Instantiate(Resources.Load("EnergyShieldObject") as GameObject, new Vector3(0, -3.33f, 0), transform.rotation);
@@ -112,20 +112,20 @@ public class AbilitiesButtons : MonoBehaviour
 
     void AutoTurret()
     {
-        if (GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak >= abilityCost2 && AutoTurretGameObject == null)
+        if (GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak >= autoTurretCost && AutoTurretGameObject == null)
         {
-            GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= abilityCost2;
-            GameObject.Find("AbilityCount2").GetComponent<Text>().text = abilityCost2.ToString();
+            GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= autoTurretCost;
+            GameObject.Find("AbilityCount2").GetComponent<Text>().text = autoTurretCost.ToString();
             AutoTurretGameObject = Instantiate(Resources.Load("AutoTurretObject") as GameObject, new Vector3(1.85f, -2.8f, 0), transform.rotation);
         }
     }
 
     void EMP()
     {
-        if (GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak >= abilityCost3 && EMPGameObject == null && EMPWavesObject == null)
+        if (GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak >= empCost && EMPGameObject == null && EMPWavesObject == null)
         {
-            GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= abilityCost3;
-            GameObject.Find("AbilityCount3").GetComponent<Text>().text = abilityCost3.ToString();
+            GameObject.Find("Canvas").GetComponent<EndlessModeGame>().KillStreak -= empCost;
+            GameObject.Find("AbilityCount3").GetComponent<Text>().text = empCost.ToString();
             EMPGameObject = Instantiate(Resources.Load("EMPObject") as GameObject, Vector3.zero, transform.rotation);
             // Both the EMP object and its waves must be destroyed before the EMP can be used
             // again.

@@ -171,7 +171,7 @@ public class EndlessModeGame : MonoBehaviour {
         SpeedCount = (int)(this.WaveCount / 15);
         if (startPosList.Count > 0 && startPosList.Count >= WaveBombCount)
         {
-            int waveBombCount = (int)WaveBombCount;
+            int bombsLeftToSpawn = (int)WaveBombCount;
             int lastBomb = 0;
             foreach (Vector3 pos in startPosList)
             {
@@ -179,13 +179,13 @@ public class EndlessModeGame : MonoBehaviour {
                 // Chance to skip a slot is 0.6 - 0.1·wave, with a floor of 0.2. For wave 1 that is
                 // 0.5, and from wave 4 on it is 0.2. If a pass ends early, WaveBombCount drops to
                 // the bombs that spawned.
-                float type = 0.6f - this.WaveCount * 0.1f;
-                if (type < 0.2f)
+                float skipChance = 0.6f - this.WaveCount * 0.1f;
+                if (skipChance < 0.2f)
                 {
-                    type = 0.2f;
+                    skipChance = 0.2f;
                 }
 
-                if (random >= type)
+                if (random >= skipChance)
                 {
                     // After a special pick, the next spawned bomb is always Bomb1. A second Bomb1
                     // in a row leaves lastBomb at 0 and allows a random pick again.
@@ -195,24 +195,24 @@ public class EndlessModeGame : MonoBehaviour {
                         BombSelector = Random.Range(0, bombsList.Count);
                         Instantiate((GameObject)bombsList[BombSelector], pos, this.transform.rotation);
                         lastBomb = BombSelector;
-                        waveBombCount--;
+                        bombsLeftToSpawn--;
                     }
                     else
                     {
                         Instantiate((GameObject)bombsList[0], pos, this.transform.rotation);
                         lastBomb = 0;
-                        waveBombCount--;
+                        bombsLeftToSpawn--;
                     }
 
                 }
 
-                if (waveBombCount == 0)
+                if (bombsLeftToSpawn == 0)
                 {
                     break;
                 }
 
             }
-            WaveBombCount -= waveBombCount;
+            WaveBombCount -= bombsLeftToSpawn;
         }
     }
     void PlayerLose()

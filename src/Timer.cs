@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class Timer : MonoBehaviour
 {
-    private float startTime = 0.0f;
+    private float elapsedTime = 0.0f;
     [HideInInspector]
     public bool Enabled = true;
 
@@ -13,8 +13,8 @@ public class Timer : MonoBehaviour
         if (Enabled)
         {
             // Only minutes and seconds are shown, so 3725 seconds displays as "02:05".
-            startTime = Mathf.Max(0, startTime + Time.deltaTime);
-            TimeSpan t = TimeSpan.FromSeconds(startTime);
+            elapsedTime = Mathf.Max(0, elapsedTime + Time.deltaTime);
+            TimeSpan t = TimeSpan.FromSeconds(elapsedTime);
             GetComponent<Text>().text = t.Minutes.ToString("00") + ":" + t.Seconds.ToString("00");
         }
     }
