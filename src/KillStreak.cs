@@ -30,11 +30,6 @@ public class KillStreak : MonoBehaviour {
                 // gives 1.3 times the base rate.
                 GetComponent<UnityEngine.UI.Text>().fontSize = (int)Mathf.PingPong(Time.time * 60 * (1 + baseKS * 0.03f), 40) + 80;
 
-                // Never true inside this branch, since baseKS is not 0 here.
-                if (baseKS == 0)
-                {
-                    baseKSText = 0;
-                }
                 if (baseKS > 99)
                 {
                     baseKSText = 99;
