@@ -78,9 +78,7 @@ public class EndlessModeGame : MonoBehaviour {
 
         if (plane.Raycast(ray, out distance))
         {
-            Vector3 p = ray.GetPoint(distance);
-
-            return p;
+            return ray.GetPoint(distance);
         }
 
         return Vector3.zero;
